@@ -67,7 +67,7 @@ public class PurchaseCoins : MonoBehaviour {
 
 	public void PurchaseCompleted(int n)
 	{
-
+		CommonManager.AddCoins(coinsValue[n]);
 	}
 
 

@@ -177,7 +177,7 @@ public class RewardMenu : MonoBehaviour
 
     public void OnReward()
     {
-        PlayerPrefs.SetString(rewardName, "1");
+        PlayerPrefs.SetString(rewardName, new string('1', rewardBtns.Length));
         rewardOnStart = false;
         for (int i = 0; i < rewardBtns.Length; i++)
         {

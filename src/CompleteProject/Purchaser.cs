@@ -78,6 +78,10 @@ namespace CompleteProject
 
             // Add a product to sell / restore by way of its identifier, associating the general identifier
             // with its store-specific identifiers.
+			builder.AddProduct(PRODUCT_500_COINS, ProductType.Consumable);
+			builder.AddProduct(PRODUCT_1500_COINS, ProductType.Consumable);
+			builder.AddProduct(PRODUCT_2500_COINS, ProductType.Consumable);
+			builder.AddProduct(PRODUCT_5000_COINS, ProductType.Consumable);
 			builder.AddProduct(PRODUCT_NOADS, ProductType.NonConsumable);
 			builder.AddProduct(PRODUCT_NOADSFOREVER, ProductType.NonConsumable);
 			builder.AddProduct(PRODUCT_UNLOCKALL, ProductType.NonConsumable);

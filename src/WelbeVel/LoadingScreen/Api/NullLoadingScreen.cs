@@ -28,15 +28,20 @@ namespace WelbeVel.LoadingScreen.Api
 
         public void LoadSceneAndShowLoadingScreen(string name, bool showAd)
         {
-            // Delegates to the direct load, so an interstitial is requested whatever showAd says.
-            LoadSceneWithoutLoadingScreen(name);
+            if (showAd)
+                LoadSceneWithoutLoadingScreen(name);
+            else
+                LoadScene(name);
         }
 
         public void LoadSceneWithoutLoadingScreen(string name)
         {
-            // Both callbacks are empty, so the load below starts without waiting for the ad to
-            // close or fail.
-            _adHandler.ShowInterstitialAd(() => { }, () => { });
+            // The load waits for the ad to close or fail.
+            _adHandler.ShowInterstitialAd(() => LoadScene(name), () => LoadScene(name));
+        }
+
+        private void LoadScene(string name)
+        {
             _analyticsHandler.LogScreen(name);
             _sceneLoader.LoadScene(name, LoadMode.Single);
         }

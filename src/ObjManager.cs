@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ObjManager : MonoBehaviour
+{
+    public int myID;
+    public int myGroup;
+}
