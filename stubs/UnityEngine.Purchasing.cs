@@ -41,7 +41,6 @@ namespace UnityEngine.Purchasing
     public class ProductDefinition
     {
         public string id, storeSpecificId;
-        public ProductType type;
     }
 
     public class ProductMetadata
@@ -56,9 +55,9 @@ namespace UnityEngine.Purchasing
         public ProductMetadata metadata;
         public bool availableToPurchase = true;
 
-        public Product(string id, ProductType type, decimal price = 0, string isoCurrencyCode = "USD")
+        public Product(string id, decimal price = 0, string isoCurrencyCode = "USD")
         {
-            definition = new ProductDefinition { id = id, storeSpecificId = id, type = type };
+            definition = new ProductDefinition { id = id, storeSpecificId = id };
             metadata = new ProductMetadata { localizedPrice = price, isoCurrencyCode = isoCurrencyCode };
         }
     }
@@ -98,7 +97,7 @@ namespace UnityEngine.Purchasing
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
             decimal price;
-            products.Add(new Product(id, type, prices.TryGetValue(id, out price) ? price : 0.99m));
+            products.Add(new Product(id, prices.TryGetValue(id, out price) ? price : 0.99m));
             return this;
         }
     }

@@ -30,7 +30,7 @@ public class ShopTests
 
     void Paid(string productId)
     {
-        store.ProcessPurchase(new PurchaseEventArgs(new Product(productId, ProductType.Consumable)));
+        store.ProcessPurchase(new PurchaseEventArgs(new Product(productId)));
     }
 
     [Fact]
