@@ -120,9 +120,9 @@ public class CommonManager : MonoBehaviour
             while (totalValue >= moneyVal[i])
             {
                 totalValue -= moneyVal[i];
-                Vector3 pos = parentObj.transform.position;
-                float x = Random.Range(-1, 1);
-                float y = Random.Range(-1, 1);
+                Vector3 pos = Vector3.zero;
+                float x = Random.Range(-1f, 1f);
+                float y = Random.Range(-1f, 1f);
                 pos = new Vector3(pos.x + x, pos.y + y, pos.z);
                 tempList.Add(CreateGameObject(runTimeObj, moneySprs[i], pos, parentObj,moneyVal[i] , spriteRatio,i));
             }

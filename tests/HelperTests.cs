@@ -76,10 +76,13 @@ public class HelperTests
     public void MoneyIsBrokenIntoTheLargestPiecesFirst()
     {
         Sprite[] sprites = { new Sprite(1, 1), new Sprite(1, 1), new Sprite(1, 1) };
-        GameObject[] money = CommonManager.GenerateMoney(17, Template(), sprites, new[] { 1, 5, 10 }, new GameObject("Pile").transform);
+        Transform pile = new GameObject("Pile").transform;
+        pile.localPosition = new Vector3(100, 50, 0);
+        GameObject[] money = CommonManager.GenerateMoney(17, Template(), sprites, new[] { 1, 5, 10 }, pile);
 
         Assert.Equal(new[] { 10, 5, 1, 1 }, money.Select(m => m.GetComponent<ObjManager>().myID));
         Assert.Equal(new[] { 2, 1, 0, 0 }, money.Select(m => m.GetComponent<ObjManager>().myGroup));
+        Assert.All(money, m => Assert.InRange(m.transform.position.x - 100, -1, 1));
     }
 
     [Fact]
